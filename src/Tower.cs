@@ -40,8 +40,8 @@ public class Tower : MonoBehaviour {
                     // Only targets to the right of the tower fire; this also keeps the time used
                     // as a divisor above zero.
                     if (desiredLocalPos.x > 0) {
-                        Rigidbody2D p = (Instantiate(projectilePrefab, tr.position, Quaternion.identity) as
-                            GameObject).GetComponent<Rigidbody2D>();
+                        Rigidbody2D p = Instantiate(projectilePrefab, tr.position, Quaternion.identity)
+                            .GetComponent<Rigidbody2D>();
                         // Flight time grows with the square root of horizontal distance, e.g. x =
                         // 25 with multiplier 0.2 gives 1 s.
                         float time = Mathf.Sqrt(desiredLocalPos.x) * timeMultiplier;
