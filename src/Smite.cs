@@ -5,12 +5,12 @@ public class Smite : MonoBehaviour {
     public GameObject s_prefab, soundPre;
 
     void Start() {
-        GameObject s = Instantiate(soundPre);
-        Destroy(s, 4);
+        GameObject sound = Instantiate(soundPre);
+        Destroy(sound, 4);
         for (int i = 0; i < 5; i++) {
-            GameObject s1 = Instantiate(s_prefab);
+            GameObject bolt = Instantiate(s_prefab);
             // Five bolts at x offsets -2 to +2 around this object, 3.4 units below it.
-            s1.transform.position = transform.position 
+            bolt.transform.position = transform.position 
                 + 3.4f * Vector3.down + (i - 2) * Vector3.right;
         }
         // The spawned bolts and sound are separate objects, so destroying this one after 0.2 s
