@@ -104,6 +104,7 @@ namespace UnityEngine {
 				foreach (var c in (message is "Awake" or "Start" ? fresh : objects).SelectMany(g => g.components))
 					c.GetType().GetMethod(message, BindingFlags.Instance | BindingFlags.NonPublic)?.Invoke(c, null);
 			scene.RemoveAll(g => g.destroyTime <= Time.time);
+			started.IntersectWith(scene);
 			Input.leftButtonDown = false;
 		}
 	}
